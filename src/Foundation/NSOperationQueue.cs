@@ -1,0 +1,30 @@
+using UnityEngine;
+using TELREVIK.iOS.Native.Internals;
+
+namespace TELREVIK.iOS.Native.Foundation
+{
+	public partial class NSOperationQueue : NSObject
+	{
+		//
+		// constructor
+		//
+
+		static NSOperationQueue()
+		{
+			if(_CoreInit._initialized) return;
+		}
+
+		// Class methods
+
+		public static NSOperationQueue MainQueue()
+		{
+			// Callers such as AddObserver use the returned queue's Uuid to pick where blocks are
+			// delivered.
+			string st = UP_NSOperationQueue_mainQueue();
+			NSOperationQueue ret = _ObjectCache._Create(typeof(NSOperationQueue), st) as NSOperationQueue;
+			return ret;
+		}
+	}
+	
+
+}

@@ -1,0 +1,89 @@
+using UnityEngine;
+using TELREVIK.iOS.Native.Internals;
+using TELREVIK.iOS.Native.Foundation;
+using TELREVIK.iOS.Native.UIKit;
+using TELREVIK.Core;
+
+namespace TELREVIK.iOS.Native.UIKit
+{
+	public partial class UIApplication : UIResponder
+	{
+		//
+		// public extension methods
+		//
+
+		public static UIViewController deviceRootViewController {
+			// Tries the key window's root controller first, then any window that has one, and
+			// returns null when none is found.
+			get {
+				// The shared application is fetched lazily on first use and then reused for every
+				// later call.
+				if(_app == null)
+					_app = SharedApplication();
+				UIWindow win =_app.keyWindow;
+				UIViewController wvc = null;
+				if(win!=null)
+				{
+					wvc = win.rootViewController;
+					if( wvc!=null ) {
+						return wvc;
+					}
+				}
+
+				// Falls back to scanning all windows because there may be no key window, or it may
+				// have no root controller yet.
+				foreach(UIWindow w in _app.windows ) {
+					wvc = w.rootViewController;
+					if( wvc!=null ) {
+						return wvc;
+					}
+				}
+				return null;
+			}
+		}
+
+		static UIApplication()
+		{
+			// Static constructors like this one exist only so that touching the type runs
+			// _CoreInit's class initializer first.
+			if(_CoreInit._initialized) return;
+		}
+
+		public virtual UIWindow keyWindow
+		{
+			get {
+				string st = UP_UIApplication_get_keyWindow(Uuid);
+				UIWindow val = _ObjectCache._Create(typeof(UIWindow), st) as UIWindow;
+				return val;
+			}
+		}
+
+		public virtual object[] windows
+		{
+			get {
+				object obj = _Serializer._Deserialize( UP_UIApplication_get_windows(Uuid) );
+				return obj as object[];
+			}
+		}
+
+		// Class methods
+
+		public static UIApplication SharedApplication()
+		{
+			string st = UP_UIApplication_sharedApplication();
+			UIApplication ret = _ObjectCache._Create(typeof(UIApplication), st) as UIApplication;
+			return ret;
+		}
+
+		// Instance methods
+
+		public virtual bool CanOpenURL(TELREVIK.iOS.Native.Foundation.NSURL url)
+		{
+			// A null url is passed to native code as an empty handle string.
+			bool val = UP_UIApplication_canOpenURL_(Uuid, (null != url ? url.Uuid : ""));
+			return val;
+		}
+
+	}
+
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using TELREVIK.iOS.Native.Internals;
+
+namespace TELREVIK.iOS.Native.UIKit
+{
+	public partial class UIColor : TELREVIK.iOS.Native.Foundation.NSObject
+	{
+		//
+		// constructor
+		//
+
+		static UIColor()
+		{
+			if(_CoreInit._initialized) return;
+		}
+
+		/// <summary>
+		/// Each call asks native code for the color and wraps the returned handle through the
+		/// object cache.
+		/// </summary>
+		public static UIColor WhiteColor()
+		{
+			string st = UP_UIColor_whiteColor();
+			UIColor ret = _ObjectCache._Create(typeof(UIColor), st) as UIColor;
+			return ret;
+		}
+	}
+}

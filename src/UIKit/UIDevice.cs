@@ -1,0 +1,79 @@
+using UnityEngine;
+using TELREVIK.iOS.Native.Internals;
+
+namespace TELREVIK.iOS.Native.UIKit
+{
+	/// <summary>
+	/// Members follow on from Unknown = 0, so Unplugged is 1, Charging 2 and Full 3, and the native
+	/// int is cast straight to this enum.
+	/// </summary>
+	public enum UIDeviceBatteryState {
+	    Unknown = 0,
+	    Unplugged,
+	    Charging,
+	    Full
+	}
+
+	public partial class UIDevice : TELREVIK.iOS.Native.Foundation.NSObject
+	{
+		//
+		// constructor
+		//
+
+		static UIDevice()
+		{
+			if(_CoreInit._initialized) return;
+		}
+
+		// Properties
+
+		public virtual float batteryLevel {
+			// The value comes straight from native code with no conversion.
+			get {
+				return UP_UIDevice_get_batteryLevel(Uuid);
+			}
+		}
+
+		/// <summary>
+		/// Write-only; there is no getter, so the current setting cannot be read back here.
+		/// </summary>
+		public virtual bool batteryMonitoringEnabled {
+			set {
+				UP_UIDevice_set_batteryMonitoringEnabled(Uuid, value);
+			}
+		}
+
+		public virtual UIDeviceBatteryState batteryState {
+			get {
+				// Any int outside 0 to 3 still casts without error and yields an unnamed enum
+				// value.
+				int st = UP_UIDevice_get_batteryState(Uuid);
+				return (UIDeviceBatteryState) st;
+			}
+		}
+
+		public virtual string model {
+			get {
+				return UP_UIDevice_get_model(Uuid);
+			}
+		}
+
+		public virtual UIUserInterfaceIdiom userInterfaceIdiom {
+			get {
+				// A native value other than 0 or 1 casts to an unnamed enum value.
+				int st = UP_UIDevice_get_userInterfaceIdiom(Uuid);
+				return (UIUserInterfaceIdiom) st;
+			}
+		}
+
+		// Class methods
+
+		public static UIDevice CurrentDevice()
+		{
+			string st = UP_UIDevice_currentDevice();
+			UIDevice ret = _ObjectCache._Create(typeof(UIDevice), st) as UIDevice;
+			return ret;
+		}
+	}
+
+}

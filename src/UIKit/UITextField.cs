@@ -1,0 +1,29 @@
+using UnityEngine;
+using TELREVIK.iOS.Native.Internals;
+using TELREVIK.iOS.Native.Foundation;
+
+namespace TELREVIK.iOS.Native.UIKit
+{
+	public partial class UITextField : UIControl
+	{
+		//
+		// constructor
+		//
+
+		static UITextField()
+		{
+			if(_CoreInit._initialized) return;
+		}
+
+		// Properies
+
+		public virtual string text {
+			// The string is returned exactly as native code gives it.
+			get {
+				string st = UP_UITextField_get_text(Uuid);
+				return st;
+			}
+		}
+	}
+
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using TELREVIK.iOS.Native.Internals;
+using TELREVIK.iOS.Native.Foundation;
+
+namespace TELREVIK.iOS.Native.UIKit
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+using TELREVIK.iOS.Native.Internals;
+
+namespace TELREVIK.iOS.Native.UIKit
+{
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+using TELREVIK.iOS.Native.Internals;
+using TELREVIK.iOS.Native.Foundation;
+using TELREVIK.iOS.Native.UIKit;
+using TELREVIK.Core;
+
+namespace TELREVIK.iOS.Native.UIKit
+{
+	public partial class UIWindow : UIView
+	{
+		//
+		// constructor
+		//
+
+		static UIWindow()
+		{
+			if(_CoreInit._initialized) return;
+		}
+
+		// Properies
+
+		public virtual UIViewController rootViewController {
+			get {
+				string st = UP_UIWindow_get_rootViewController(Uuid);
+				// Wraps the native handle through the object cache; this class does not check for
+				// a null handle.
+				UIViewController val = _ObjectCache._Create(typeof(UIViewController), st) as UIViewController;
+				return val;
+			}
+		}
+	}
+
+}
