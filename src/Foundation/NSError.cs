@@ -1,3 +1,4 @@
+using System.Runtime.InteropServices;
 using TELREVIK.iOS.Native.Internals;
 
 namespace TELREVIK.iOS.Native.Foundation
@@ -31,6 +32,22 @@ namespace TELREVIK.iOS.Native.Foundation
 		{
 			return UP_NSError_localizedDescription(Uuid);
 		}
+	}
+
+	public partial class NSError
+	{
+		#region C direct import
+
+		[DllImport("__Internal", EntryPoint="UP_NSError_code")]
+		protected extern static int UP_NSError_code(string objUuid);
+
+		[DllImport("__Internal", EntryPoint="UP_NSError_domain")]
+		protected extern static string UP_NSError_domain(string objUuid);
+
+		[DllImport("__Internal", EntryPoint="UP_NSError_localizedDescription")]
+		protected extern static string UP_NSError_localizedDescription(string objUuid);
+
+		#endregion
 	}
 
 }

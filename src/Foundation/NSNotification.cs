@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using TELREVIK.iOS.Native.Internals;
 
 namespace TELREVIK.iOS.Native.Foundation
@@ -29,6 +30,19 @@ namespace TELREVIK.iOS.Native.Foundation
 			// Returns null if the deserialized value is not a Dictionary<object, object>.
 			return _Serializer._Deserialize(UP_NSNotification_userInfo(Uuid)) as Dictionary<object, object>;
 		}
+	}
+
+	public partial class NSNotification
+	{
+		#region C direct import
+
+		[DllImport("__Internal", EntryPoint="UP_NSNotification_object")]
+		protected extern static string UP_NSNotification_object(string objUuid);
+
+		[DllImport("__Internal", EntryPoint="UP_NSNotification_userInfo")]
+		protected extern static string UP_NSNotification_userInfo(string objUuid);
+
+		#endregion
 	}
 
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using TELREVIK.iOS.Native.Internals;
 
 namespace TELREVIK.iOS.Native.Foundation
@@ -104,6 +105,37 @@ namespace TELREVIK.iOS.Native.Foundation
 			return ret;
 		}
 
+	}
+
+	public partial class NSNotificationCenter
+	{
+		#region C direct import
+
+		[DllImport("__Internal", EntryPoint="UP_NSNotificationCenter_addObserverForName_object_queue_usingBlock_")]
+		protected extern static string UP_NSNotificationCenter_addObserverForName_object_queue_usingBlock_(string objUuid, string name, string obj, string queueUuid, string block);
+
+		[DllImport("__Internal", EntryPoint="UP_NSNotificationCenter_removeObserver_")]
+		protected extern static void UP_NSNotificationCenter_removeObserver_(string objUuid, string observer);
+
+		[DllImport("__Internal", EntryPoint="UP_NSNotificationCenter_defaultCenter")]
+		protected extern static string UP_NSNotificationCenter_defaultCenter();
+
+		#endregion
+
+		/// <summary>
+		/// What identifies an observer for RemoveObserver, and the native observer to unregister.
+		/// </summary>
+		private class ObserverEntry
+		{
+			public string notificationName;
+			public string srcObjUuid;
+			public MethodInfo delegateMethod;
+			public object delegateTarget;
+			public string callbackUuid;
+			public object observerObj;
+		}
+
+		private static List<ObserverEntry> _observers;
 	}
 
 }

@@ -1,3 +1,4 @@
+using System.Runtime.InteropServices;
 using UnityEngine;
 using TELREVIK.iOS.Native.Internals;
 
@@ -26,5 +27,15 @@ namespace TELREVIK.iOS.Native.Foundation
 		}
 	}
 	
+
+	public partial class NSOperationQueue
+	{
+		#region C direct import
+
+		[DllImport("__Internal", EntryPoint="UP_NSOperationQueue_mainQueue")]
+		protected extern static string UP_NSOperationQueue_mainQueue();
+
+		#endregion
+	}
 
 }

@@ -1,3 +1,4 @@
+using System.Runtime.InteropServices;
 using UnityEngine;
 using TELREVIK.iOS.Native.Internals;
 using TELREVIK.iOS.Native.Foundation;
@@ -84,6 +85,28 @@ namespace TELREVIK.iOS.Native.UIKit
 			return val;
 		}
 
+	}
+
+	public partial class UIApplication
+	{
+		#region C direct import
+
+		[DllImport("__Internal", EntryPoint="UP_UIApplication_get_keyWindow")]
+		protected extern static string UP_UIApplication_get_keyWindow(string objUuid);
+
+		[DllImport("__Internal", EntryPoint="UP_UIApplication_get_windows")]
+		protected extern static string UP_UIApplication_get_windows(string objUuid);
+
+		[DllImport("__Internal", EntryPoint="UP_UIApplication_sharedApplication")]
+		protected extern static string UP_UIApplication_sharedApplication();
+
+		[DllImport("__Internal", EntryPoint="UP_UIApplication_canOpenURL_")]
+		protected extern static bool UP_UIApplication_canOpenURL_(string objUuid, string url);
+
+		#endregion
+
+		// The shared application, fetched on first use by deviceRootViewController.
+		private static UIApplication _app;
 	}
 
 }

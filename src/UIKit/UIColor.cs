@@ -1,3 +1,4 @@
+using System.Runtime.InteropServices;
 using UnityEngine;
 using TELREVIK.iOS.Native.Internals;
 
@@ -25,4 +26,15 @@ namespace TELREVIK.iOS.Native.UIKit
 			return ret;
 		}
 	}
+
+	public partial class UIColor
+	{
+		#region C direct import
+
+		[DllImport("__Internal", EntryPoint="UP_UIColor_whiteColor")]
+		protected extern static string UP_UIColor_whiteColor();
+
+		#endregion
+	}
+
 }

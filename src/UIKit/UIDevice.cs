@@ -1,3 +1,4 @@
+using System.Runtime.InteropServices;
 using UnityEngine;
 using TELREVIK.iOS.Native.Internals;
 
@@ -74,6 +75,31 @@ namespace TELREVIK.iOS.Native.UIKit
 			UIDevice ret = _ObjectCache._Create(typeof(UIDevice), st) as UIDevice;
 			return ret;
 		}
+	}
+
+	public partial class UIDevice
+	{
+		#region C direct import
+
+		[DllImport("__Internal", EntryPoint="UP_UIDevice_get_batteryLevel")]
+		protected extern static float UP_UIDevice_get_batteryLevel(string objUuid);
+
+		[DllImport("__Internal", EntryPoint="UP_UIDevice_set_batteryMonitoringEnabled")]
+		protected extern static void UP_UIDevice_set_batteryMonitoringEnabled(string objUuid, bool value);
+
+		[DllImport("__Internal", EntryPoint="UP_UIDevice_get_batteryState")]
+		protected extern static int UP_UIDevice_get_batteryState(string objUuid);
+
+		[DllImport("__Internal", EntryPoint="UP_UIDevice_get_model")]
+		protected extern static string UP_UIDevice_get_model(string objUuid);
+
+		[DllImport("__Internal", EntryPoint="UP_UIDevice_get_userInterfaceIdiom")]
+		protected extern static int UP_UIDevice_get_userInterfaceIdiom(string objUuid);
+
+		[DllImport("__Internal", EntryPoint="UP_UIDevice_currentDevice")]
+		protected extern static string UP_UIDevice_currentDevice();
+
+		#endregion
 	}
 
 }

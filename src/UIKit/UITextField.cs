@@ -1,3 +1,4 @@
+using System.Runtime.InteropServices;
 using UnityEngine;
 using TELREVIK.iOS.Native.Internals;
 using TELREVIK.iOS.Native.Foundation;
@@ -24,6 +25,16 @@ namespace TELREVIK.iOS.Native.UIKit
 				return st;
 			}
 		}
+	}
+
+	public partial class UITextField
+	{
+		#region C direct import
+
+		[DllImport("__Internal", EntryPoint="UP_UITextField_get_text")]
+		protected extern static string UP_UITextField_get_text(string objUuid);
+
+		#endregion
 	}
 
 }

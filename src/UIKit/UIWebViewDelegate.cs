@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using UnityEngine;
 using TELREVIK.iOS.Native.Internals;
 using TELREVIK.iOS.Native.Foundation;
+using TELREVIK.Core;
 
 namespace TELREVIK.iOS.Native.UIKit
 {
@@ -158,4 +160,37 @@ namespace TELREVIK.iOS.Native.UIKit
 			return null;
 		}
 	}
+	public partial class UIWebViewDelegate
+	{
+		#region C direct import
+
+		[DllImport("__Internal", EntryPoint="UP_UIWebViewDelegate_set__webView_didFailLoadWithError__handler")]
+		protected extern static void UP_UIWebViewDelegate_set__webView_didFailLoadWithError__handler(string objUuid, string value);
+
+		[DllImport("__Internal", EntryPoint="UP_UIWebViewDelegate_set__webView_shouldStartLoadWithRequest_navigationType__handler")]
+		protected extern static void UP_UIWebViewDelegate_set__webView_shouldStartLoadWithRequest_navigationType__handler(string objUuid, string value);
+
+		[DllImport("__Internal", EntryPoint="UP_UIWebViewDelegate_set__webViewDidFinishLoad__handler")]
+		protected extern static void UP_UIWebViewDelegate_set__webViewDidFinishLoad__handler(string objUuid, string value);
+
+		[DllImport("__Internal", EntryPoint="UP_UIWebViewDelegate_set__webViewDidStartLoad__handler")]
+		protected extern static void UP_UIWebViewDelegate_set__webViewDidStartLoad__handler(string objUuid, string value);
+
+		#endregion
+
+		//
+		// constructor
+		//
+
+		public UIWebViewDelegate() : base(_IosBaseClass._newHelper, "UP_UIWebViewDelegate")
+		{
+		}
+
+		// it's assigned, we need reference to keep it from being GC
+		private Action<UIWebView, NSError> _webView_didFailLoadWithError__handler_ref;
+		private Func<UIWebView, NSURLRequest, UIWebViewNavigationType, bool> _webView_shouldStartLoadWithRequest_navigationType__handler_ref;
+		private Action<UIWebView> _webViewDidFinishLoad__handler_ref;
+		private Action<UIWebView> _webViewDidStartLoad__handler_ref;
+	}
+
 }

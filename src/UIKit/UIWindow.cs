@@ -1,3 +1,4 @@
+using System.Runtime.InteropServices;
 using UnityEngine;
 using TELREVIK.iOS.Native.Internals;
 using TELREVIK.iOS.Native.Foundation;
@@ -28,6 +29,16 @@ namespace TELREVIK.iOS.Native.UIKit
 				return val;
 			}
 		}
+	}
+
+	public partial class UIWindow
+	{
+		#region C direct import
+
+		[DllImport("__Internal", EntryPoint="UP_UIWindow_get_rootViewController")]
+		protected extern static string UP_UIWindow_get_rootViewController(string objUuid);
+
+		#endregion
 	}
 
 }
