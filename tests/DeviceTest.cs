@@ -1,3 +1,4 @@
+using System.Runtime.CompilerServices;
 using System.Threading;
 using iOSDevice;
 using Newtonsoft.Json.Linq;
@@ -8,13 +9,14 @@ using Xunit;
 // The device is one, so tests take turns.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>
-/// Base of the tests: loads the device stand-in once and starts the library on a thread with no
-/// SynchronizationContext, as a script thread with none, so callbacks run at once.
-/// </summary>
 public abstract class DeviceTest
 {
-	static DeviceTest()
+	/// <summary>
+	/// Before any test: loads the device stand-in and starts the library on a thread with no
+	/// SynchronizationContext, as a script thread with none, so callbacks run at once.
+	/// </summary>
+	[ModuleInitializer]
+	internal static void Start()
 	{
 		Device.Load();
 		var start = new Thread(() => UIDevice.CurrentDevice());
