@@ -41,6 +41,7 @@ namespace TELREVIK.iOS.Native.UIKit
 					}
 				}
 	}
+
 	public partial class UIWebView
 	{
 		#region C direct import

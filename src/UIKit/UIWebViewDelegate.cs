@@ -160,6 +160,7 @@ namespace TELREVIK.iOS.Native.UIKit
 			return null;
 		}
 	}
+
 	public partial class UIWebViewDelegate
 	{
 		#region C direct import
