@@ -58,9 +58,9 @@ public class WebViewTests : DeviceTest
 	}
 
 	[Fact]
-	public void RefusedOrUnhandledLoadsDoNothing()
+	public void RefusedLoadsDoNothingAndUnhandledOnesGoOn()
 	{
 		Assert.Empty(Follow("https://example.org/", (w, r, t) => false));
-		Assert.Empty(Follow("https://example.org/", null));
+		Assert.Equal(new[] { "start", "fail" }, Follow("https://example.org/", null));
 	}
 }

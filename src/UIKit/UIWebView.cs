@@ -24,8 +24,8 @@ namespace TELREVIK.iOS.Native.UIKit
 				        if (_ShouldStartLoadHandler != null) {
 				            return _ShouldStartLoadHandler(webView, request, navigationType);
 				        }
-				        // With no handler set, every load request is refused.
-				        return false;
+				        // With no handler set, every load goes on, as on iOS.
+				        return true;
 					}
 					public override void DidFinishLoad(UIWebView webView)
 					{
@@ -86,7 +86,7 @@ namespace TELREVIK.iOS.Native.UIKit
 		}
 
 		/// <summary>
-		/// Asked before each load; while it is null every load is refused.
+		/// Asked before each load; while it is null every load goes on.
 		/// </summary>
 		public static Func<UIWebView, NSURLRequest, UIWebViewNavigationType, bool> shouldStartLoadHandler
 		{
