@@ -100,9 +100,8 @@ namespace TELREVIK.iOS.Native.Foundation
 
 		public static NSNotificationCenter DefaultCenter()
 		{
-			string st = UP_NSNotificationCenter_defaultCenter();
-			NSNotificationCenter ret = _ObjectCache._Create(typeof(NSNotificationCenter), st) as NSNotificationCenter;
-			return ret;
+			string objUuid = UP_NSNotificationCenter_defaultCenter();
+			return _ObjectCache._Create(typeof(NSNotificationCenter), objUuid) as NSNotificationCenter;
 		}
 
 	}

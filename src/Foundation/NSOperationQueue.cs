@@ -21,9 +21,8 @@ namespace TELREVIK.iOS.Native.Foundation
 		{
 			// Callers such as AddObserver use the returned queue's Uuid to pick where blocks are
 			// delivered.
-			string st = UP_NSOperationQueue_mainQueue();
-			NSOperationQueue ret = _ObjectCache._Create(typeof(NSOperationQueue), st) as NSOperationQueue;
-			return ret;
+			string objUuid = UP_NSOperationQueue_mainQueue();
+			return _ObjectCache._Create(typeof(NSOperationQueue), objUuid) as NSOperationQueue;
 		}
 	}
 	

@@ -25,9 +25,8 @@ namespace TELREVIK.iOS.Native.Foundation
 
 		public static NSURL URLWithString(string URLString)
 		{
-			string st = UP_NSURL_URLWithString_(URLString);
-			NSURL ret = _ObjectCache._Create(typeof(NSURL), st) as NSURL;
-			return ret;
+			string objUuid = UP_NSURL_URLWithString_(URLString);
+			return _ObjectCache._Create(typeof(NSURL), objUuid) as NSURL;
 		}
 	}
 

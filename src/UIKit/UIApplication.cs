@@ -53,17 +53,15 @@ namespace TELREVIK.iOS.Native.UIKit
 		public virtual UIWindow keyWindow
 		{
 			get {
-				string st = UP_UIApplication_get_keyWindow(Uuid);
-				UIWindow val = _ObjectCache._Create(typeof(UIWindow), st) as UIWindow;
-				return val;
+				string objUuid = UP_UIApplication_get_keyWindow(Uuid);
+				return _ObjectCache._Create(typeof(UIWindow), objUuid) as UIWindow;
 			}
 		}
 
 		public virtual object[] windows
 		{
 			get {
-				object obj = _Serializer._Deserialize( UP_UIApplication_get_windows(Uuid) );
-				return obj as object[];
+				return _Serializer._Deserialize( UP_UIApplication_get_windows(Uuid) ) as object[];
 			}
 		}
 
@@ -71,9 +69,8 @@ namespace TELREVIK.iOS.Native.UIKit
 
 		public static UIApplication SharedApplication()
 		{
-			string st = UP_UIApplication_sharedApplication();
-			UIApplication ret = _ObjectCache._Create(typeof(UIApplication), st) as UIApplication;
-			return ret;
+			string objUuid = UP_UIApplication_sharedApplication();
+			return _ObjectCache._Create(typeof(UIApplication), objUuid) as UIApplication;
 		}
 
 		// Instance methods
@@ -81,8 +78,7 @@ namespace TELREVIK.iOS.Native.UIKit
 		public virtual bool CanOpenURL(TELREVIK.iOS.Native.Foundation.NSURL url)
 		{
 			// A null url is passed to native code as an empty handle string.
-			bool val = UP_UIApplication_canOpenURL_(Uuid, (null != url ? url.Uuid : ""));
-			return val;
+			return UP_UIApplication_canOpenURL_(Uuid, (null != url ? url.Uuid : ""));
 		}
 
 	}

@@ -21,9 +21,8 @@ namespace TELREVIK.iOS.Native.UIKit
 		/// </summary>
 		public static UIColor WhiteColor()
 		{
-			string st = UP_UIColor_whiteColor();
-			UIColor ret = _ObjectCache._Create(typeof(UIColor), st) as UIColor;
-			return ret;
+			string objUuid = UP_UIColor_whiteColor();
+			return _ObjectCache._Create(typeof(UIColor), objUuid) as UIColor;
 		}
 	}
 

@@ -48,8 +48,7 @@ namespace TELREVIK.iOS.Native.UIKit
 			get {
 				// Any int outside 0 to 3 still casts without error and yields an unnamed enum
 				// value.
-				int st = UP_UIDevice_get_batteryState(Uuid);
-				return (UIDeviceBatteryState) st;
+				return (UIDeviceBatteryState) UP_UIDevice_get_batteryState(Uuid);
 			}
 		}
 
@@ -62,8 +61,7 @@ namespace TELREVIK.iOS.Native.UIKit
 		public virtual UIUserInterfaceIdiom userInterfaceIdiom {
 			get {
 				// A native value other than 0 or 1 casts to an unnamed enum value.
-				int st = UP_UIDevice_get_userInterfaceIdiom(Uuid);
-				return (UIUserInterfaceIdiom) st;
+				return (UIUserInterfaceIdiom) UP_UIDevice_get_userInterfaceIdiom(Uuid);
 			}
 		}
 
@@ -71,9 +69,8 @@ namespace TELREVIK.iOS.Native.UIKit
 
 		public static UIDevice CurrentDevice()
 		{
-			string st = UP_UIDevice_currentDevice();
-			UIDevice ret = _ObjectCache._Create(typeof(UIDevice), st) as UIDevice;
-			return ret;
+			string objUuid = UP_UIDevice_currentDevice();
+			return _ObjectCache._Create(typeof(UIDevice), objUuid) as UIDevice;
 		}
 	}
 

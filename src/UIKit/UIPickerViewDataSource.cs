@@ -97,8 +97,7 @@ namespace TELREVIK.iOS.Native.UIKit
         {
             var _callback = _callbackGeneric as Func<UIPickerView, int>;
             var pickerView = _ObjectCache._Create(typeof(UIPickerView), args["pickerView"] as string) as UIPickerView;
-            string ret = _Serializer._Serialize(_callback(pickerView));
-            return ret;
+            return _Serializer._Serialize(_callback(pickerView));
         }
 
 
@@ -110,8 +109,7 @@ namespace TELREVIK.iOS.Native.UIKit
             // The component number can arrive as another numeric type after deserializing, so it
             // is converted to int.
             var component = (int)Convert.ChangeType(args["component"], typeof(int));
-            string ret = _Serializer._Serialize(_callback(pickerView, component));
-            return ret;
+            return _Serializer._Serialize(_callback(pickerView, component));
         }
 
 

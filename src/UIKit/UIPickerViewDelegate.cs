@@ -195,8 +195,7 @@ namespace TELREVIK.iOS.Native.UIKit
             var _callback = _callbackGeneric as Func<UIPickerView, int, float>;
             var pickerView = _ObjectCache._Create(typeof(UIPickerView), args["pickerView"] as string) as UIPickerView;
             var component = (int)Convert.ChangeType(args["component"], typeof(int));
-            string ret = _Serializer._Serialize(_callback(pickerView, component));
-            return ret;
+            return _Serializer._Serialize(_callback(pickerView, component));
         }
 
         static object _set__pickerView_titleForRow_forComponent__handler_value_callback(Delegate _callbackGeneric, Dictionary<string, object> args)
@@ -205,8 +204,7 @@ namespace TELREVIK.iOS.Native.UIKit
             var pickerView = _ObjectCache._Create(typeof(UIPickerView), args["pickerView"] as string) as UIPickerView;
             var row = (int)Convert.ChangeType(args["row"], typeof(int));
             var component = (int)Convert.ChangeType(args["component"], typeof(int));
-            string ret = _Serializer._Serialize(_callback(pickerView, row, component));
-            return ret;
+            return _Serializer._Serialize(_callback(pickerView, row, component));
         }
 
         static object _set__pickerView_viewForRow_forComponent_reusingView__handler_value_callback(Delegate _callbackGeneric, Dictionary<string, object> args)
@@ -217,8 +215,7 @@ namespace TELREVIK.iOS.Native.UIKit
             var component = (int)Convert.ChangeType(args["component"], typeof(int));
             // The view offered for reuse may be null.
             var view = _ObjectCache._Create(typeof(UIView), args["view"] as string) as UIView;
-            string ret = _Serializer._Serialize(_callback(pickerView, row, component, view));
-            return ret;
+            return _Serializer._Serialize(_callback(pickerView, row, component, view));
         }
 
         static object _set__pickerView_widthForComponent__handler_value_callback(Delegate _callbackGeneric, Dictionary<string, object> args)
@@ -226,8 +223,7 @@ namespace TELREVIK.iOS.Native.UIKit
             var _callback = _callbackGeneric as Func<UIPickerView, int, float>;
             var pickerView = _ObjectCache._Create(typeof(UIPickerView), args["pickerView"] as string) as UIPickerView;
             var component = (int)Convert.ChangeType(args["component"], typeof(int));
-            string ret = _Serializer._Serialize(_callback(pickerView, component));
-            return ret;
+            return _Serializer._Serialize(_callback(pickerView, component));
         }
 
 

@@ -21,8 +21,7 @@ namespace TELREVIK.iOS.Native.UIKit
 		public virtual string text {
 			// The string is returned exactly as native code gives it.
 			get {
-				string st = UP_UITextField_get_text(Uuid);
-				return st;
+				return UP_UITextField_get_text(Uuid);
 			}
 		}
 	}

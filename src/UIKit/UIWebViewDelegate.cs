@@ -27,26 +27,22 @@ namespace TELREVIK.iOS.Native.UIKit
 			set {
 				// A null value sends an empty callback id to native code, which clears the handler
 				// there.
-				string st = value==null ? "" : _CallbackCache._Add(_set__webView_didFailLoadWithError__handler_value_callback, value, this);
-				UP_UIWebViewDelegate_set__webView_didFailLoadWithError__handler(Uuid, st);
+				UP_UIWebViewDelegate_set__webView_didFailLoadWithError__handler(Uuid, value==null ? "" : _CallbackCache._Add(_set__webView_didFailLoadWithError__handler_value_callback, value, this));
 			}
 		}
 		private Func<UIWebView, NSURLRequest, UIWebViewNavigationType, bool> _webView_shouldStartLoadWithRequest_navigationType__handler {
 			set {
-				string st = value==null ? "" : _CallbackCache._Add(_set__webView_shouldStartLoadWithRequest_navigationType__handler_value_callback, value, this);
-				UP_UIWebViewDelegate_set__webView_shouldStartLoadWithRequest_navigationType__handler(Uuid, st);
+				UP_UIWebViewDelegate_set__webView_shouldStartLoadWithRequest_navigationType__handler(Uuid, value==null ? "" : _CallbackCache._Add(_set__webView_shouldStartLoadWithRequest_navigationType__handler_value_callback, value, this));
 			}
 		}
 		private Action<UIWebView> _webViewDidFinishLoad__handler {
 			set {
-				string st = value==null ? "" : _CallbackCache._Add(_set__webViewDidFinishLoad__handler_value_callback, value, this);
-				UP_UIWebViewDelegate_set__webViewDidFinishLoad__handler(Uuid, st);
+				UP_UIWebViewDelegate_set__webViewDidFinishLoad__handler(Uuid, value==null ? "" : _CallbackCache._Add(_set__webViewDidFinishLoad__handler_value_callback, value, this));
 			}
 		}
 		private Action<UIWebView> _webViewDidStartLoad__handler {
 			set {
-				string st = value==null ? "" : _CallbackCache._Add(_set__webViewDidStartLoad__handler_value_callback, value, this);
-				UP_UIWebViewDelegate_set__webViewDidStartLoad__handler(Uuid, st);
+				UP_UIWebViewDelegate_set__webViewDidStartLoad__handler(Uuid, value==null ? "" : _CallbackCache._Add(_set__webViewDidStartLoad__handler_value_callback, value, this));
 			}
 		}
 		//
@@ -136,10 +132,8 @@ namespace TELREVIK.iOS.Native.UIKit
 			// The navigation type arrives boxed in the args dictionary and is converted with
 			// Enum.ToObject, not a direct cast.
 			UIWebViewNavigationType navigationType = (UIWebViewNavigationType) (Enum.ToObject(typeof(UIWebViewNavigationType), args["navigationType"]));
-					bool ret= _callback(webView, request, navigationType);
-					// The bool is returned serialized, in the form the native side reads back.
-					string rets=_Serializer._Serialize(ret);
-			return rets;
+			// The bool is returned serialized, in the form the native side reads back.
+			return _Serializer._Serialize(_callback(webView, request, navigationType));
 		}
 		private static object _set__webViewDidFinishLoad__handler_value_callback(Delegate _callbackGeneric, Dictionary<string,object> args)
 		{

@@ -22,11 +22,10 @@ namespace TELREVIK.iOS.Native.UIKit
 
 		public virtual UIViewController rootViewController {
 			get {
-				string st = UP_UIWindow_get_rootViewController(Uuid);
+				string objUuid = UP_UIWindow_get_rootViewController(Uuid);
 				// Wraps the native handle through the object cache; this class does not check for
 				// a null handle.
-				UIViewController val = _ObjectCache._Create(typeof(UIViewController), st) as UIViewController;
-				return val;
+				return _ObjectCache._Create(typeof(UIViewController), objUuid) as UIViewController;
 			}
 		}
 	}
