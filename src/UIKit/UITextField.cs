@@ -16,7 +16,7 @@ namespace TELREVIK.iOS.Native.UIKit
 			if(_CoreInit._initialized) return;
 		}
 
-		// Properies
+		// Properties
 
 		public virtual string text {
 			// The string is returned exactly as native code gives it.

@@ -62,26 +62,26 @@ namespace TELREVIK.iOS.Native.UIKit
 			{
 				// The delegate is also stored in a _ref field, which keeps a managed reference to
 				// the callback for as long as this object lives.
-				_webView_didFailLoadWithError__handler_ref = new Action<UIWebView, NSError>(DidFailLoad);
+				_webView_didFailLoadWithError__handler_ref = DidFailLoad;
 				_webView_didFailLoadWithError__handler = _webView_didFailLoadWithError__handler_ref;
 				// Selector strings must match the native protocol's selector names exactly.
 				optionals.Add("webView:didFailLoadWithError:");
 			}
 			if(new Func<UIWebView, NSURLRequest, UIWebViewNavigationType, bool>(ShouldStartLoad).Method.DeclaringType != type)
 			{
-				_webView_shouldStartLoadWithRequest_navigationType__handler_ref = new Func<UIWebView, NSURLRequest, UIWebViewNavigationType, bool>(ShouldStartLoad);
+				_webView_shouldStartLoadWithRequest_navigationType__handler_ref = ShouldStartLoad;
 				_webView_shouldStartLoadWithRequest_navigationType__handler = _webView_shouldStartLoadWithRequest_navigationType__handler_ref;
 				optionals.Add("webView:shouldStartLoadWithRequest:navigationType:");
 			}
 			if(new Action<UIWebView>(DidFinishLoad).Method.DeclaringType != type)
 			{
-				_webViewDidFinishLoad__handler_ref = new Action<UIWebView>(DidFinishLoad);
+				_webViewDidFinishLoad__handler_ref = DidFinishLoad;
 				_webViewDidFinishLoad__handler = _webViewDidFinishLoad__handler_ref;
 				optionals.Add("webViewDidFinishLoad:");
 			}
 			if(new Action<UIWebView>(DidStartLoad).Method.DeclaringType != type)
 			{
-				_webViewDidStartLoad__handler_ref = new Action<UIWebView>(DidStartLoad);
+				_webViewDidStartLoad__handler_ref = DidStartLoad;
 				_webViewDidStartLoad__handler = _webViewDidStartLoad__handler_ref;
 				optionals.Add("webViewDidStartLoad:");
 			}

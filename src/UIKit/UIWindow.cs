@@ -18,7 +18,7 @@ namespace TELREVIK.iOS.Native.UIKit
 			if(_CoreInit._initialized) return;
 		}
 
-		// Properies
+		// Properties
 
 		public virtual UIViewController rootViewController {
 			get {
